@@ -29,17 +29,17 @@ public class TrueVisualizer : MonoBehaviour
     }
 
     /// <summary>
-    /// Max throws on an empty block, which happens when there are fewer samples than columns.
+    /// An empty block, which happens when there are fewer samples than columns, is silence: 0.
     /// </summary>
     static float Filter(System.Collections.Generic.IEnumerable<float> dataUnit)
     {
-        return dataUnit.Max(Mathf.Abs);
+        return dataUnit.DefaultIfEmpty().Max(Mathf.Abs);
     }
 
     public void UseData(float[] audioData)
     {
-        // With fewer than two columns, or before MainThreadInit, nothing is displayed.
-        if (columns == null || columns.Length < 2)
+        // With no columns, or before MainThreadInit, nothing is displayed.
+        if (columns == null || columns.Length == 0)
             return;
 
         var dataUnits = DataUnitCache.Get(audioData.Length, columns.Length);
@@ -52,7 +52,7 @@ public class TrueVisualizer : MonoBehaviour
     {
         /// <summary>
         /// For example, 1024 samples over 10 columns gives nine blocks of 102 and a last block of
-        /// 4.
+        /// 106.
         /// </summary>
         private DataUnitCache(int dataLength, int columnsLength)
         {
@@ -63,24 +63,24 @@ public class TrueVisualizer : MonoBehaviour
                 if (remainder == 0 || i < columnsLength - 1)
                     DataArray[i] = new float[len];
                 else
-                    DataArray[i] = new float[remainder];
+                    DataArray[i] = new float[len + remainder];
             Debug.Log("New AudioData Cache of Length = " +  dataLength);
         }
 
         static System.Collections.Generic.Dictionary<int, DataUnitCache> _cache;
 
         /// <summary>
-        /// Keyed by sample length only, so columnsLength matters only the first time a length is
-        /// seen.
+        /// Keyed by sample length; an entry with other than columnsLength blocks is made anew.
         /// </summary>
         public static DataUnitCache Get(int dataLength, int columnsLength)
         {
             if (_cache == null)
                 _cache = new System.Collections.Generic.Dictionary<int, DataUnitCache>();
-            else if (_cache.ContainsKey(dataLength))
+            else if (_cache.ContainsKey(dataLength) && _cache[dataLength].DataArray.Length == columnsLength)
                 return _cache[dataLength];
 
             var newCache = new DataUnitCache(dataLength, columnsLength);
+            _cache.Remove(dataLength);
             _cache.Add(dataLength, newCache);
             return newCache;
         }

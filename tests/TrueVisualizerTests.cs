@@ -31,4 +31,23 @@ public class TrueVisualizerTests
     {
         Assert.Equal(new[] { 0.55f, 0.91f, 0.55f }, Fills(3, 0.1f, -0.5f, 0.2f, 0.9f, 0.47f, 0.3f));
     }
+
+    [Fact]
+    public void TheLastColumnShowsTheLoudestOfTheRest()
+    {
+        Assert.Equal(new[] { 0.55f, 0.91f, 0.82f }, Fills(3, 0.1f, -0.5f, 0.2f, 0.9f, 0, 0.02f, 0.3f, -0.8f));
+    }
+
+    [Fact]
+    public void EmptyBlocksShowMinColumnFill()
+    {
+        Assert.Equal(new[] { 0.1f, 0.1f, 0.1f, 0.73f }, Fills(4, 0.5f, -0.7f));
+    }
+
+    [Fact]
+    public void OneColumnShowsAllSamplesAfterMoreColumnsUsedTheirLength()
+    {
+        Fills(2, 0.1f, -0.5f, 0.2f);
+        Assert.Equal(new[] { 0.55f }, Fills(1, 0.1f, -0.5f, 0.2f));
+    }
 }
